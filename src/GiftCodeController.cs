@@ -11,7 +11,7 @@ public class GiftCodeController : MonoBehaviour {
 	private static int channelID;	
 	private string giftCode = string.Empty;
 	
-	private static string checkGiftCodeURL = "http://card.giftcode.example/default/checkcode/index/product_id/{0}/code/{1}/kenh/{2}";
+	public static string checkGiftCodeURL = "http://card.giftcode.example/default/checkcode/index/product_id/{0}/code/{1}/kenh/{2}";
 	
 	private static OnSuccess onSuccess;
 	private static OnFailure onFailure;

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class CameraControl : MonoBehaviour
+{
+	// Set to shake the camera.
+	public bool check_rung;
+}
