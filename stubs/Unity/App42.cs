@@ -1,5 +1,5 @@
 // Stand-in for the App42 cloud SDK's user service (a sign-in service, not rebuilt): users are kept
-// in memory for the run, and each answer reaches its callback on the next frame.
+// in memory for the run, and each answer reaches its callback 0.1 s (three frames) later.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -107,7 +107,7 @@ namespace com.shephertz.app42.paas.sdk.csharp.user
 				{
 					callback.OnException(new App42Exception(error));
 				}
-			});
+			}, 3);
 		}
 	}
 }
