@@ -145,19 +145,4 @@ public class EnemyTests : SceneTest
 		Assert.Equal(0, agent.currentWaypoint);
 		Assert.True(agent.checkMove);
 	}
-
-	[Fact]
-	public void A_boss_sets_out_from_its_first_waypoint_and_ends_back_there()
-	{
-		Load("Level");
-		WaypointBoss path = Get<WaypointBoss>("Boss");
-		Assert.Equal(1, path.currentWaypoint);
-		Assert.True(path.transform.position.x < -5.5f);
-		Run(3);
-		Assert.False(path.move);
-		Assert.Equal(3, path.currentWaypoint);
-		Assert.Contains("sound: bossban", Output);
-		Run(3);
-		Assert.Null(Find("Boss"));
-	}
 }

@@ -124,27 +124,49 @@ public class JobTests : SceneTest
 		Assert.True(Get<PlayerMove>("Rambo").move);
 	}
 
+	// Loads the level with only the named shooters of the level left active.
+	private static void Alone(params string[] shooters)
+	{
+		Load("Level");
+		foreach (string name in new[] { "Wave1", "Bear", "Boss", "BossVip", "BossVipFly" }.Except(shooters))
+		{
+			Find(name).SetActive(false);
+		}
+		Engine.Active().Where(o => o.name.EndsWith("(Clone)")).ToList().ForEach(Object.Destroy);
+		Engine.Frame();
+	}
+
 	[Fact]
 	public void Enemies_walk_warn_and_shoot()
 	{
-		Load("Level");
+		Alone("Wave1");
 		Run(5);
 		Assert.Equal(1, Count("VongTron(Clone)"));
 		Assert.Contains("sound: vongtron", Output);
 		Assert.True(Count("BulletDichGia(Clone)") > 0);
+		Alone("Bear");
+		Run(5);
 		Assert.Equal(0, Get<com.dev.util.lib.Pathfinding.WaypointBear>("Bear").currentWaypoint);
 		Assert.False(Get<com.dev.util.lib.Pathfinding.WaypointBear>("Bear").move);
+		Assert.True(Count("BulletDichGia(Clone)") + Count("BulletDichThat(Clone)") > 0);
 	}
 
 	[Fact]
 	public void Bosses_shoot()
 	{
-		Load("Level");
-		Find("BossVip").SetActive(false);
-		Run(9.5f);
-		Assert.Null(Find("Boss"));
-		Assert.True(Count("BulletBossThat(Clone)") >= 4);
+		Alone("Boss");
+		Run(3);
+		Assert.Equal(3, Get<com.dev.util.lib.Pathfinding.WaypointBoss>("Boss").currentWaypoint);
+		Assert.True(Count("BulletBossThat(Clone)") >= 2);
 		Assert.Contains("sound: bossban", Output);
+		Run(3);
+		Assert.Null(Find("Boss"));
+		Alone("BossVip");
+		Run(3.2f);
+		Assert.True(Count("BulletBossThat(Clone)") >= 2);
+		Alone("BossVipFly");
+		Run(9.5f);
+		Assert.True(Count("BulletBossThat(Clone)") >= 4);
 	}
 
 	[Fact]
@@ -152,6 +174,9 @@ public class JobTests : SceneTest
 	{
 		Load("Level");
 		Run(0.1f);
+		Hit(Find("BulletBossGia"), "Rambo");
+		Assert.Null(Find("BulletBossGia"));
+		Assert.Contains("sound: dandichtrungraochan", Output);
 		RamboState.hp_raochan = 0;
 		Hit(Engine.Active().First(o => o.name == "BulletBossThat(Clone)"), "Rambo");
 		Assert.Equal(99, RamboState.hp_rambo);
