@@ -107,7 +107,7 @@ public static class Host
 				break;
 			}
 		}
-		catch (Exception e) when (e is ArgumentException || e is FormatException || e is IndexOutOfRangeException || e is InvalidOperationException)
+		catch (Exception e)
 		{
 			Console.WriteLine("can't do '" + line + "': " + e.Message);
 		}

@@ -83,11 +83,6 @@ namespace UnityEngine
 		{
 			return new Quaternion { q = Numerics.Quaternion.Concatenate(b.q, a.q) };
 		}
-
-		public override string ToString()
-		{
-			return q.ToString();
-		}
 	}
 
 	public struct Matrix4x4
