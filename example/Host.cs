@@ -242,7 +242,7 @@ public static class Host
 		}
 		string[] parts = name.Split('.');
 		Type type = TypeNamed(parts[0]) ?? throw new ArgumentException("no active object or class " + name);
-		foreach (FieldInfo f in type.GetFields(BindingFlags.Public | BindingFlags.Static).Where(f => parts.Length == 1 || f.Name == parts[1]))
+		foreach (FieldInfo f in type.GetFields(BindingFlags.Public | BindingFlags.Static | BindingFlags.FlattenHierarchy).Where(f => parts.Length == 1 || f.Name == parts[1]))
 		{
 			Console.WriteLine(type.Name + "." + f.Name + ": " + Text(f.GetValue(null)));
 		}
@@ -273,6 +273,14 @@ public static class Host
 		if (value is IEnumerable e && !(value is string))
 		{
 			return "[" + string.Join(", ", e.Cast<object>().Select(Text)) + "]";
+		}
+		if (value != null && value.GetType().GetMethod("getValue", Type.EmptyTypes) is MethodInfo get)
+		{
+			return Text(get.Invoke(value, null));
+		}
+		if (value != null && value.GetType().Assembly == typeof(RamboState).Assembly && !(value is Delegate) && !value.GetType().IsEnum)
+		{
+			return "{" + string.Join(", ", value.GetType().GetFields().Select(f => f.Name + "=" + Text(f.GetValue(value)))) + "}";
 		}
 		return value == null ? "null" : System.Convert.ToString(value, CultureInfo.InvariantCulture);
 	}
