@@ -58,6 +58,19 @@ public class AccountTests : SceneTest
 		Assert.Equal("saved@example.com", reloaded.emailID.getValue());
 	}
 
+	[Fact]
+	public void A_register_on_a_second_Login_scene_sends_the_email()
+	{
+		UseServers();
+		Load("Login");
+		Load("Menu");
+		Load("Login");
+		Submit("again@example.com", "secret1", "Bt_register");
+		Run(0.1f);
+		Assert.Contains("To: again@example.com", Output);
+		Assert.True(UserManager.offlineUserData.isVerified.getValue());
+	}
+
 	[Theory]
 	[InlineData("a.b@example.co", true)]
 	[InlineData("user+tag@mail.example.com", true)]

@@ -32,11 +32,9 @@ namespace com.evrotra.appwarp.user
 		private void initEmailController(string AWS_Access_Key, string AWS_Secret_Key)
 		{
 			if(EmailController.AWS_ACCESS_KEY != AWS_Access_Key || EmailController.AWS_SECRET_KEY != AWS_Secret_Key)
-			{
 				EmailController.initAWSKey(AWS_Access_Key, AWS_Secret_Key);
-				emailController.registerResponseCallback(onReceivedResponse);
-				internalEmailController = emailController;
-			}
+			emailController.registerResponseCallback(onReceivedResponse);
+			internalEmailController = emailController;
 		}
 
 		private void initAppWarp(string AppWarpApiKey, string AppWarpSecretKey)
