@@ -122,6 +122,7 @@ public class BossScrip : MonoBehaviour {
 				state = MOVE;
 				gameObject.GetComponent<WaypointBoss>().move=true;
 				ani.enabled=false;
+				effect_gun.SetActive(false);
 				
 			}
 		}

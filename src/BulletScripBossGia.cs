@@ -83,7 +83,7 @@ public class BulletScripBossGia : MonoBehaviour {
 				
 				//them hieu ung phai dau
 				if(RamboState.qualitys==4){
-					Instantiate(no_dandich,hit.transform.position+new Vector3(UnityEngine.Random.Range(-1,1), UnityEngine.Random.Range(0.1f,0.3f), 0), no_dandich.transform.rotation);
+					Instantiate(no_dandich,hit.transform.position+new Vector3(UnityEngine.Random.Range(-1f,1f), UnityEngine.Random.Range(0.1f,0.3f), 0), no_dandich.transform.rotation);
 				}	
 				
 			}

@@ -78,7 +78,7 @@ public class BulletScripBossthat : MonoBehaviour {
 			}
 			
 			//neu ma rambo giang vung va ban thi da tat qua dan va da phai
-			if(RamboState.state == RamboState.RAMBO_NUP){
+			else if(RamboState.state == RamboState.RAMBO_NUP){
 				//neu rambo nap dan va an nut ban thi khi dan pham vao rambo thi mat mau
 				if(GameObject.Find("Rambo").GetComponent<Animator>().GetBool("ban") || GameObject.Find("Rambo").GetComponent<Animator>().GetBool("nemluudan")){
 					Destroy(gameObject);

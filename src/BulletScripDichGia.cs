@@ -73,9 +73,8 @@ public class BulletScripDichGia : MonoBehaviour {
 				
 				//them hieu ung phai dau
 				if(RamboState.qualitys==4){
-					// Int Range(-1,1) yields -1 or 0, so the hit effect is shifted left or not at
-					// all on x.
-					Instantiate(no_dandich,hit.transform.position+new Vector3(UnityEngine.Random.Range(-1,1), UnityEngine.Random.Range(0.1f,0.3f), 0), no_dandich.transform.rotation);
+					// The hit effect lands up to 1 unit to either side on x.
+					Instantiate(no_dandich,hit.transform.position+new Vector3(UnityEngine.Random.Range(-1f,1f), UnityEngine.Random.Range(0.1f,0.3f), 0), no_dandich.transform.rotation);
 				}	
 				
 			}

@@ -25,7 +25,7 @@ public class BulletScripDichThat : MonoBehaviour {
 	private GameObject rambo;
 	
 	// Use this for initialization
-	void Start () {
+	void Awake () {
 
 		// The player is cached here so the frequent trigger checks avoid a scene search each time.
 		rambo= GameObject.Find("Rambo");
@@ -99,7 +99,7 @@ public class BulletScripDichThat : MonoBehaviour {
 			}
 			
 			//neu ma rambo giang vung va ban thi da tat qua dan va da phai
-			if(RamboState.state == RamboState.RAMBO_NUP){
+			else if(RamboState.state == RamboState.RAMBO_NUP){
 				//neu rambo nap dan va an nut ban thi khi dan pham vao rambo thi mat mau
 				if(rambo.GetComponent<Animator>().GetBool("ban") || rambo.GetComponent<Animator>().GetBool("nemluudan")){
 					Destroy(gameObject);

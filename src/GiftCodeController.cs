@@ -11,7 +11,7 @@ public class GiftCodeController : MonoBehaviour {
 	private static int channelID;	
 	private string giftCode = string.Empty;
 	
-	public static string checkGiftCodeURL = "http://card.giftcode.example/default/checkcode/index/product_id/{0}/code/{1}/kenh/{2}";
+	public static string checkGiftCodeURL = "https://card.giftcode.example/default/checkcode/index/product_id/{0}/code/{1}/kenh/{2}";
 	
 	private static OnSuccess onSuccess;
 	private static OnFailure onFailure;
@@ -70,7 +70,11 @@ public class GiftCodeController : MonoBehaviour {
 				}
 				catch
 				{
-					value = 0;
+					if(onFailure != null)
+					{
+						onFailure(www.text);
+					}
+					yield break;
 				}
 
 				onSuccess(value);

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -33,6 +34,9 @@ public class EnemyTests : SceneTest
 		}
 		Assert.Equal(expected, Count("BulletDichThat(Clone)"));
 		Assert.True(expected > real);
+		List<GameObject> bullets = Engine.Active().Where(o => o.name == "BulletDichThat(Clone)").ToList();
+		Engine.Frame();
+		Assert.All(bullets, b => Assert.Equal(new[] { 0f, 7f, 9f, 12f }[mode], b.GetComponent<Rigidbody>().velocity.magnitude, 3));
 	}
 
 	[Fact]
@@ -50,11 +54,13 @@ public class EnemyTests : SceneTest
 	}
 
 	[Theory]
-	[InlineData(false, 99, 0)]
-	[InlineData(true, 100, 1)]
-	public void An_exposed_player_is_hit_unless_shielded(bool shield, float hp, int effects)
+	[InlineData(false, 5, 99, 0)]
+	[InlineData(true, 5, 100, 1)]
+	[InlineData(false, 0, 99, 0)]
+	public void An_exposed_player_is_hit_unless_shielded(bool shield, int barrier, float hp, int effects)
 	{
 		Load("Level");
+		RamboState.hp_raochan = barrier;
 		RamboState.state = RamboState.RAMBO_NUP;
 		Get<Animator>("Rambo").SetBool("ban", true);
 		Get<TouchScreen>("Rambo").check_shield = shield;

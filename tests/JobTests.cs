@@ -182,6 +182,10 @@ public class JobTests : SceneTest
 		Assert.Equal(99, RamboState.hp_rambo);
 		Assert.Equal(109, Get<dfSprite>("hienthimau").Width);
 		Assert.True(TouchScreen.check_chieuden_nhanvat);
+		RamboState.state = RamboState.RAMBO_NUP;
+		Get<Animator>("Rambo").SetBool("ban", true);
+		Hit((GameObject)Object.Instantiate(Get<BossScrip>("Boss").bulletthat, Vector3.zero, Quaternion.identity), "Rambo");
+		Assert.Equal(98, RamboState.hp_rambo);
 	}
 
 	[Fact]
