@@ -1,4 +1,3 @@
-using System;
 using com.dev.util.lib.Pathfinding;
 using UnityEngine;
 
@@ -44,7 +43,7 @@ public class EnemyBearScrip : MonoBehaviour
 
 	private void Start()
 	{
-		ani = base.gameObject.GetComponent<Animator>();
+		ani = gameObject.GetComponent<Animator>();
 		state = MOVE;
 		player = GameObject.Find("Rambo");
 		timeAttack = TIME_ATTACK;
@@ -56,14 +55,14 @@ public class EnemyBearScrip : MonoBehaviour
 	{
 		// Arrival is read as the agent having stopped at waypoint 0; from then on the enemy stays
 		// in ATTACK until the leave timer fires.
-		if (!base.gameObject.GetComponent<WaypointBear>().checkMove && base.gameObject.GetComponent<WaypointBear>().currentWaypoint == 0)
+		if (!gameObject.GetComponent<WaypointBear>().checkMove && gameObject.GetComponent<WaypointBear>().currentWaypoint == 0)
 		{
-			base.gameObject.GetComponent<WaypointBear>().move = false;
+			gameObject.GetComponent<WaypointBear>().move = false;
 			state = ATTACK;
-			ani.SetBool("shot", value: true);
-			ani.SetBool("chay", value: false);
+			ani.SetBool("shot", true);
+			ani.SetBool("chay", false);
 		}
-		if (state != ATTACK || base.gameObject.GetComponent<WaypointBear>().currentWaypoint != 0)
+		if (state != ATTACK || gameObject.GetComponent<WaypointBear>().currentWaypoint != 0)
 		{
 			return;
 		}
@@ -72,14 +71,14 @@ public class EnemyBearScrip : MonoBehaviour
 		time_delay_gun += Time.deltaTime;
 		if (timeAttack > 0f)
 		{
-			ani.SetBool("shot", value: true);
-			ani.SetBool("chay", value: false);
+			ani.SetBool("shot", true);
+			ani.SetBool("chay", false);
 			// The warning ring is shown only in the first half second of a burst and only once,
 			// because the shared flag is cleared right after.
 			if (TIME_ATTACK - timeAttack < 0.5f && RamboState.check_hiencanhbao)
 			{
-				GameObject gameObject = UnityEngine.Object.Instantiate(vongtron, GameObject.Find("Main Camera").transform.position, vongtron.transform.rotation) as GameObject;
-				gameObject.GetComponent<VongTronControl>().sety(base.transform.position + new Vector3(0f, 0.5f, 0f));
+				GameObject ring = Instantiate(vongtron, GameObject.Find("Main Camera").transform.position, vongtron.transform.rotation) as GameObject;
+				ring.GetComponent<VongTronControl>().sety(transform.position + new Vector3(0f, 0.5f, 0f));
 				RamboState.check_hiencanhbao = false;
 				GameObject.Find("ms").GetComponent<MusicControl>().play_vongtron();
 			}
@@ -88,7 +87,7 @@ public class EnemyBearScrip : MonoBehaviour
 				timeShot = TIME_SHOT;
 				// Shots only leave when waypointAttack is also 0, since this block runs only at
 				// waypoint 0.
-				if (base.gameObject.GetComponent<WaypointBear>().currentWaypoint == waypointAttack)
+				if (gameObject.GetComponent<WaypointBear>().currentWaypoint == waypointAttack)
 				{
 					Shot();
 				}
@@ -98,27 +97,27 @@ public class EnemyBearScrip : MonoBehaviour
 		// cycle is TIME_ATTACK plus 3 seconds.
 		if (timeAttack < 0f && timeAttack > -4f)
 		{
-			ani.SetBool("shot", value: false);
-			ani.SetBool("chay", value: false);
+			ani.SetBool("shot", false);
+			ani.SetBool("chay", false);
 		}
 		if (timeAttack <= -3f)
 		{
-			ani.SetBool("shot", value: true);
+			ani.SetBool("shot", true);
 			timeAttack = TIME_ATTACK;
 			timeShot = TIME_SHOT;
-			ani.SetBool("chay", value: false);
+			ani.SetBool("chay", false);
 		}
 		// Random.Range(int, int) excludes the upper bound, so the limit is redrawn every frame
 		// from 9 to 12.
-		if (time_delay_gun > (float)UnityEngine.Random.Range(9, 13))
+		if (time_delay_gun > UnityEngine.Random.Range(9, 13))
 		{
 			time_delay_gun = 0f;
-			ani.SetBool("shot", value: false);
-			ani.SetBool("chay", value: true);
+			ani.SetBool("shot", false);
+			ani.SetBool("chay", true);
 			timeAttack = TIME_ATTACK;
 			timeShot = TIME_SHOT;
 			state = MOVE;
-			base.gameObject.GetComponent<WaypointBear>().move = true;
+			gameObject.GetComponent<WaypointBear>().move = true;
 			// The enemy count drops when this enemy leaves, not when it dies.
 			RamboState.number_enemy--;
 		}
@@ -127,73 +126,73 @@ public class EnemyBearScrip : MonoBehaviour
 	private void Shot()
 	{
 		GameObject.Find("ms").GetComponent<MusicControl>().play_dichban();
-		int num = 0;
+		int realChance = 0;
 		if (RamboState.mode == 1)
 		{
 			if (RamboState.level == 1)
 			{
-				num = 1;
+				realChance = 1;
 			}
 			else
 			{
-				num = 4;
+				realChance = 4;
 			}
 		}
 		if (RamboState.mode == 2)
 		{
 			if (RamboState.level == 1)
 			{
-				num = 2;
+				realChance = 2;
 			}
 			else
 			{
-				num = 5;
+				realChance = 5;
 			}
 		}
 		if (RamboState.mode == 3)
 		{
 			if (RamboState.level == 1)
 			{
-				num = 3;
+				realChance = 3;
 			}
 			else
 			{
-				num = 6;
+				realChance = 6;
 			}
 		}
-		// Random.Range(1, 10) gives 1 to 9, so num of the 9 values give a real bullet: for example
-		// mode 3 above level 1 makes 6 in 9 shots real and 3 harmless.
-		if (UnityEngine.Random.Range(1, 10) > num)
+		// Random.Range(1, 10) gives 1 to 9, so realChance of the 9 values give a real bullet: for
+		// example mode 3 above level 1 makes 6 in 9 shots real and 3 harmless.
+		if (UnityEngine.Random.Range(1, 10) > realChance)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate(bulletgia, vitriban.transform.position, base.transform.rotation) as GameObject;
+			GameObject bullet = Instantiate(bulletgia, vitriban.transform.position, transform.rotation) as GameObject;
 			if (player.GetComponent<PlayerMove>().move)
 			{
 				// A moving player is led along z by speed times dudoan; a standing one is aimed at
 				// half a unit above the feet.
-				gameObject.GetComponent<BulletScripDichGia>().SetVantoc(new Vector3(player.transform.position.x, player.transform.position.y, player.transform.position.z + player.GetComponent<PlayerMove>().GetVantoc() * (float)dudoan));
+				bullet.GetComponent<BulletScripDichGia>().SetVantoc(new Vector3(player.transform.position.x, player.transform.position.y, player.transform.position.z + player.GetComponent<PlayerMove>().GetVantoc() * dudoan));
 			}
 			else
 			{
-				gameObject.GetComponent<BulletScripDichGia>().SetVantoc(player.transform.position + new Vector3(0f, 0.5f, 0f));
+				bullet.GetComponent<BulletScripDichGia>().SetVantoc(player.transform.position + new Vector3(0f, 0.5f, 0f));
 			}
 		}
 		else
 		{
-			GameObject gameObject2 = UnityEngine.Object.Instantiate(bulletthat, vitriban.transform.position, base.transform.rotation) as GameObject;
+			GameObject bullet = Instantiate(bulletthat, vitriban.transform.position, transform.rotation) as GameObject;
 			if (player.GetComponent<PlayerMove>().move)
 			{
-				gameObject2.GetComponent<BulletScripDichThat>().SetVantoc(new Vector3(player.transform.position.x, player.transform.position.y, player.transform.position.z + player.GetComponent<PlayerMove>().GetVantoc() * (float)dudoan));
+				bullet.GetComponent<BulletScripDichThat>().SetVantoc(new Vector3(player.transform.position.x, player.transform.position.y, player.transform.position.z + player.GetComponent<PlayerMove>().GetVantoc() * dudoan));
 			}
 			else
 			{
-				gameObject2.GetComponent<BulletScripDichThat>().SetVantoc(player.transform.position + new Vector3(0f, 0.5f, 0f));
+				bullet.GetComponent<BulletScripDichThat>().SetVantoc(player.transform.position + new Vector3(0f, 0.5f, 0f));
 			}
 		}
 	}
 
 	public void Dead()
 	{
-		UnityEngine.Object.Destroy(base.gameObject);
+		Destroy(gameObject);
 	}
 
 	public Vector3 Getlech()

@@ -1,4 +1,3 @@
-using System;
 using com.dev.util.lib.Pathfinding;
 using UnityEngine;
 
@@ -42,7 +41,7 @@ public class EnemyScrip : MonoBehaviour
 
 	private void Start()
 	{
-		ani = base.gameObject.GetComponent<Animator>();
+		ani = gameObject.GetComponent<Animator>();
 		state = MOVE;
 		player = GameObject.Find("Rambo");
 		timeAttack = TIME_ATTACK;
@@ -52,11 +51,11 @@ public class EnemyScrip : MonoBehaviour
 	private void Update()
 	{
 		// Arrival is the agent having stopped exactly at waypointAttack.
-		if (!base.gameObject.GetComponent<WaypointAgent>().checkMove && base.gameObject.GetComponent<WaypointAgent>().currentWaypoint == waypointAttack)
+		if (!gameObject.GetComponent<WaypointAgent>().checkMove && gameObject.GetComponent<WaypointAgent>().currentWaypoint == waypointAttack)
 		{
-			base.gameObject.GetComponent<WaypointAgent>().move = false;
+			gameObject.GetComponent<WaypointAgent>().move = false;
 			state = ATTACK;
-			ani.SetBool("banthat", value: true);
+			ani.SetBool("banthat", true);
 		}
 		if (state != ATTACK)
 		{
@@ -68,22 +67,22 @@ public class EnemyScrip : MonoBehaviour
 		// reset; timeShot starts at 0, so the first frame fires at once.
 		if (TIME_SHOT - timeShot > 0.2f)
 		{
-			ani.SetBool("banthat", value: false);
-			ani.SetBool("ban", value: true);
+			ani.SetBool("banthat", false);
+			ani.SetBool("ban", true);
 		}
 		// One warning ring per shared flag, shown in the first half second of the attack.
 		if (TIME_ATTACK - timeAttack < 0.5f && RamboState.check_hiencanhbao)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate(vongtron, GameObject.Find("Main Camera").transform.position, vongtron.transform.rotation) as GameObject;
-			gameObject.GetComponent<VongTronControl>().sety(base.transform.position + new Vector3(0f, 0.5f, 0f));
+			GameObject ring = Instantiate(vongtron, GameObject.Find("Main Camera").transform.position, vongtron.transform.rotation) as GameObject;
+			ring.GetComponent<VongTronControl>().sety(transform.position + new Vector3(0f, 0.5f, 0f));
 			RamboState.check_hiencanhbao = false;
 			GameObject.Find("ms").GetComponent<MusicControl>().play_vongtron();
 		}
 		if (timeShot <= 0f)
 		{
 			timeShot = TIME_SHOT;
-			ani.SetBool("banthat", value: true);
-			if (base.gameObject.GetComponent<WaypointAgent>().currentWaypoint == waypointAttack)
+			ani.SetBool("banthat", true);
+			if (gameObject.GetComponent<WaypointAgent>().currentWaypoint == waypointAttack)
 			{
 				Shot();
 			}
@@ -95,9 +94,9 @@ public class EnemyScrip : MonoBehaviour
 			timeAttack = TIME_ATTACK;
 			timeShot = 0f;
 			state = MOVE;
-			base.gameObject.GetComponent<WaypointAgent>().move = true;
+			gameObject.GetComponent<WaypointAgent>().move = true;
 			// The count drops only if the stop where the attack ended is waypoint 0.
-			if (base.gameObject.GetComponent<WaypointAgent>().currentWaypoint == 0)
+			if (gameObject.GetComponent<WaypointAgent>().currentWaypoint == 0)
 			{
 				RamboState.number_enemy--;
 			}
@@ -107,87 +106,87 @@ public class EnemyScrip : MonoBehaviour
 	private void Shot()
 	{
 		GameObject.Find("ms").GetComponent<MusicControl>().play_dichban();
-		int num = 0;
+		int realChance = 0;
 		if (RamboState.mode == 1)
 		{
 			if (RamboState.level == 1)
 			{
-				num = 1;
+				realChance = 1;
 			}
 			else
 			{
-				num = 4;
+				realChance = 4;
 			}
 		}
 		if (RamboState.mode == 2)
 		{
 			if (RamboState.level == 1)
 			{
-				num = 2;
+				realChance = 2;
 			}
 			else
 			{
-				num = 5;
+				realChance = 5;
 			}
 		}
 		if (RamboState.mode == 3)
 		{
 			if (RamboState.level == 1)
 			{
-				num = 3;
+				realChance = 3;
 			}
 			else
 			{
-				num = 6;
+				realChance = 6;
 			}
 		}
 		// Only when check_huongdan is 1 can real bullets appear; otherwise every shot is harmless.
 		if (RamboState.check_huongdan == 1)
 		{
-			// 1 to 9 from Random.Range; values up to num give a real bullet, so mode 1 level 1
-			// gives 1 in 9.
-			if (UnityEngine.Random.Range(1, 10) > num)
+			// 1 to 9 from Random.Range; values up to realChance give a real bullet, so mode 1
+			// level 1 gives 1 in 9.
+			if (UnityEngine.Random.Range(1, 10) > realChance)
 			{
-				GameObject gameObject = UnityEngine.Object.Instantiate(bulletgia, vitriban.transform.position, base.transform.rotation) as GameObject;
+				GameObject bullet = Instantiate(bulletgia, vitriban.transform.position, transform.rotation) as GameObject;
 				if (player.GetComponent<PlayerMove>().move)
 				{
-					gameObject.GetComponent<BulletScripDichGia>().SetVantoc(new Vector3(player.transform.position.x, player.transform.position.y, player.transform.position.z + player.GetComponent<PlayerMove>().GetVantoc() * (float)dudoan));
+					bullet.GetComponent<BulletScripDichGia>().SetVantoc(new Vector3(player.transform.position.x, player.transform.position.y, player.transform.position.z + player.GetComponent<PlayerMove>().GetVantoc() * dudoan));
 				}
 				else
 				{
-					gameObject.GetComponent<BulletScripDichGia>().SetVantoc(player.transform.position + new Vector3(0f, 0.5f, 0f));
+					bullet.GetComponent<BulletScripDichGia>().SetVantoc(player.transform.position + new Vector3(0f, 0.5f, 0f));
 				}
 			}
 			else
 			{
-				GameObject gameObject2 = UnityEngine.Object.Instantiate(bulletthat, vitriban.transform.position, base.transform.rotation) as GameObject;
+				GameObject bullet = Instantiate(bulletthat, vitriban.transform.position, transform.rotation) as GameObject;
 				if (player.GetComponent<PlayerMove>().move)
 				{
-					gameObject2.GetComponent<BulletScripDichThat>().SetVantoc(new Vector3(player.transform.position.x, player.transform.position.y, player.transform.position.z + player.GetComponent<PlayerMove>().GetVantoc() * (float)dudoan));
+					bullet.GetComponent<BulletScripDichThat>().SetVantoc(new Vector3(player.transform.position.x, player.transform.position.y, player.transform.position.z + player.GetComponent<PlayerMove>().GetVantoc() * dudoan));
 				}
 				else
 				{
-					gameObject2.GetComponent<BulletScripDichThat>().SetVantoc(player.transform.position + new Vector3(0f, 0.5f, 0f));
+					bullet.GetComponent<BulletScripDichThat>().SetVantoc(player.transform.position + new Vector3(0f, 0.5f, 0f));
 				}
 			}
 		}
 		else
 		{
-			GameObject gameObject3 = UnityEngine.Object.Instantiate(bulletgia, vitriban.transform.position, base.transform.rotation) as GameObject;
+			GameObject bullet = Instantiate(bulletgia, vitriban.transform.position, transform.rotation) as GameObject;
 			if (player.GetComponent<PlayerMove>().move)
 			{
-				gameObject3.GetComponent<BulletScripDichGia>().SetVantoc(new Vector3(player.transform.position.x, player.transform.position.y, player.transform.position.z + player.GetComponent<PlayerMove>().GetVantoc() * (float)dudoan));
+				bullet.GetComponent<BulletScripDichGia>().SetVantoc(new Vector3(player.transform.position.x, player.transform.position.y, player.transform.position.z + player.GetComponent<PlayerMove>().GetVantoc() * dudoan));
 			}
 			else
 			{
-				gameObject3.GetComponent<BulletScripDichGia>().SetVantoc(player.transform.position + new Vector3(0f, 0.5f, 0f));
+				bullet.GetComponent<BulletScripDichGia>().SetVantoc(player.transform.position + new Vector3(0f, 0.5f, 0f));
 			}
 		}
 	}
 
 	public void Dead()
 	{
-		UnityEngine.Object.Destroy(base.gameObject);
+		Destroy(gameObject);
 	}
 
 	public Vector3 Getlech()
