@@ -20,11 +20,11 @@ public class GameOver_Control : MonoBehaviour
 		{
 			GameObject.Find("Number_dola_complete").GetComponent<dfLabel>().Text = formatString(RamboState.dola) + " $";
 		}
-		if (scoreView < (float)RamboState.score)
+		if (scoreView < RamboState.score)
 		{
 			// Each second adds half the final score, so the count-up takes about two seconds
 			// whatever the score; a negative score is held at 0.
-			scoreView += Time.deltaTime * (float)RamboState.score / 2f;
+			scoreView += Time.deltaTime * RamboState.score / 2f;
 		}
 		else
 		{
@@ -61,7 +61,7 @@ public class GameOver_Control : MonoBehaviour
 					// earned.
 					if (GameObject.Find("Star3") != null)
 					{
-						GameObject.Find("Star3").SetActive(value: false);
+						GameObject.Find("Star3").SetActive(false);
 					}
 				}
 				if (RamboState.number_start < 2)
@@ -73,11 +73,11 @@ public class GameOver_Control : MonoBehaviour
 					}
 					if (GameObject.Find("Star3") != null)
 					{
-						GameObject.Find("Star3").SetActive(value: false);
+						GameObject.Find("Star3").SetActive(false);
 					}
 					if (GameObject.Find("Star2") != null)
 					{
-						GameObject.Find("Star2").SetActive(value: false);
+						GameObject.Find("Star2").SetActive(false);
 					}
 				}
 			}
@@ -97,7 +97,7 @@ public class GameOver_Control : MonoBehaviour
 					}
 					if (GameObject.Find("Star3") != null)
 					{
-						GameObject.Find("Star3").SetActive(value: false);
+						GameObject.Find("Star3").SetActive(false);
 					}
 				}
 				if (RamboState.number_start < 2)
@@ -109,11 +109,11 @@ public class GameOver_Control : MonoBehaviour
 					}
 					if (GameObject.Find("Star3") != null)
 					{
-						GameObject.Find("Star3").SetActive(value: false);
+						GameObject.Find("Star3").SetActive(false);
 					}
 					if (GameObject.Find("Star2") != null)
 					{
-						GameObject.Find("Star2").SetActive(value: false);
+						GameObject.Find("Star2").SetActive(false);
 					}
 				}
 			}
@@ -133,7 +133,7 @@ public class GameOver_Control : MonoBehaviour
 					}
 					if (GameObject.Find("Star3") != null)
 					{
-						GameObject.Find("Star3").SetActive(value: false);
+						GameObject.Find("Star3").SetActive(false);
 					}
 				}
 				if (RamboState.number_start < 2)
@@ -145,11 +145,11 @@ public class GameOver_Control : MonoBehaviour
 					}
 					if (GameObject.Find("Star3") != null)
 					{
-						GameObject.Find("Star3").SetActive(value: false);
+						GameObject.Find("Star3").SetActive(false);
 					}
 					if (GameObject.Find("Star2") != null)
 					{
-						GameObject.Find("Star2").SetActive(value: false);
+						GameObject.Find("Star2").SetActive(false);
 					}
 				}
 			}
@@ -162,7 +162,7 @@ public class GameOver_Control : MonoBehaviour
 		GameObject.Find("Cube").GetComponent<Control>().play_click();
 		if (control.name == "Bt_nobullet")
 		{
-			GameObject.Find("BuyBullet").SetActive(value: false);
+			GameObject.Find("BuyBullet").SetActive(false);
 		}
 		if (control.name == "BT_yesrecomend")
 		{
@@ -172,7 +172,7 @@ public class GameOver_Control : MonoBehaviour
 		}
 		if (control.name == "BT_norecomend")
 		{
-			GameObject.Find("Recom").SetActive(value: false);
+			GameObject.Find("Recom").SetActive(false);
 		}
 		if (control.name == "Bt_yesbullet")
 		{
@@ -247,7 +247,7 @@ public class GameOver_Control : MonoBehaviour
 				RamboState.check_iab = true;
 				Time.timeScale = 0f;
 			}
-			GameObject.Find("BuyBullet").SetActive(value: false);
+			GameObject.Find("BuyBullet").SetActive(false);
 		}
 		if (control.name == "Bt_Continue")
 		{
@@ -399,29 +399,29 @@ public class GameOver_Control : MonoBehaviour
 	/// </summary>
 	public string formatString(int numb)
 	{
-		string empty = string.Empty;
-		string empty2 = string.Empty;
-		empty = empty + numb;
-		string text = string.Empty;
-		int num = 0;
-		for (int num2 = empty.Length - 1; num2 >= 0; num2--)
+		string digits = string.Empty;
+		string result = string.Empty;
+		digits = digits + numb;
+		string reversed = string.Empty;
+		int count = 0;
+		for (int i = digits.Length - 1; i >= 0; i--)
 		{
-			num++;
-			// The num != Length check stops a leading comma on lengths like 3 or 6; a minus sign
+			count++;
+			// The count != Length check stops a leading comma on lengths like 3 or 6; a minus sign
 			// counts as a digit, so -123 gives "-,123".
-			if (num % 3 == 0 && num != empty.Length)
+			if (count % 3 == 0 && count != digits.Length)
 			{
-				text = text + empty[num2] + ",";
+				reversed = reversed + digits[i] + ",";
 			}
 			else
 			{
-				text += empty[num2];
+				reversed += digits[i];
 			}
 		}
-		for (int num3 = text.Length - 1; num3 >= 0; num3--)
+		for (int i = reversed.Length - 1; i >= 0; i--)
 		{
-			empty2 += text[num3];
+			result += reversed[i];
 		}
-		return empty2;
+		return result;
 	}
 }

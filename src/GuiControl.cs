@@ -20,13 +20,13 @@ public class GuiControl : MonoBehaviour
 	{
 		if (RamboState.state_vukhi == RamboState.RAMBO_LUUDAN)
 		{
-			luudansang.SetActive(value: true);
-			sungsang.SetActive(value: false);
+			luudansang.SetActive(true);
+			sungsang.SetActive(false);
 		}
 		if (RamboState.state_vukhi == RamboState.RAMBO_SUNG)
 		{
-			luudansang.SetActive(value: false);
-			sungsang.SetActive(value: true);
+			luudansang.SetActive(false);
+			sungsang.SetActive(true);
 		}
 		// The bar is at most 111 pixels wide, scaled by health over maximum; for example 50 of 100
 		// gives 55.
