@@ -10,28 +10,23 @@ public class CFX_ShurikenThreadFix : MonoBehaviour
 
 	private void OnEnable()
 	{
-		this.systems = base.GetComponentsInChildren<ParticleSystem>();
-		ParticleSystem[] array = this.systems;
-		for (int i = 0; i < array.Length; i++)
+		systems = GetComponentsInChildren<ParticleSystem>();
+		foreach (ParticleSystem ps in systems)
 		{
-			ParticleSystem particleSystem = array[i];
-			particleSystem.enableEmission = false;
+			ps.enableEmission = false;
 		}
 		// Emission stays off until the next frame, when each system is re-enabled and played with
 		// its children.
-		base.StartCoroutine("WaitFrame");
+		StartCoroutine("WaitFrame");
 	}
 
 	private IEnumerator WaitFrame()
 	{
 		yield return null;
-		ParticleSystem[] array = this.systems;
-		for (int i = 0; i < array.Length; i++)
+		foreach (ParticleSystem ps in systems)
 		{
-			ParticleSystem ps = array[i];
 			ps.enableEmission = true;
 			ps.Play(true);
 		}
-		yield break;
 	}
 }
