@@ -20,7 +20,7 @@ public class ExampleUserManager : MonoBehaviour {
 	public static bool check_login;
 	public static bool check_register;
 	public static bool check_logout;
-	private string name;
+	private string email;
 	private string pass;
 	// Use this for initialization
 	void Start () {
@@ -42,11 +42,11 @@ public class ExampleUserManager : MonoBehaviour {
 		bt_logout.SetActive(false);
 			if(check_register){
 				check_register=false;
-				name = GameObject.Find("email").GetComponent<dfTextbox>().Text;
+				email = GameObject.Find("email").GetComponent<dfTextbox>().Text;
 				pass = GameObject.Find("pass").GetComponent<dfTextbox>().Text;
 				if(isReceiveResult)
 				{
-					if(!EmailController.validateEmailSyntax(name))
+					if(!EmailController.validateEmailSyntax(email))
 					{
 						result = "Email address is invalid.";
 					}
@@ -57,7 +57,7 @@ public class ExampleUserManager : MonoBehaviour {
 					else
 					{
 						processAction();
-						UserManager.register(name, name, pass, new UnityCallBack());
+						UserManager.register(email, email, pass, new UnityCallBack());
 					}
 				}
 				else
@@ -68,11 +68,11 @@ public class ExampleUserManager : MonoBehaviour {
 		
 			if(check_login){
 				check_login=false;
-				name = GameObject.Find("email").GetComponent<dfTextbox>().Text;
+				email = GameObject.Find("email").GetComponent<dfTextbox>().Text;
 				pass = GameObject.Find("pass").GetComponent<dfTextbox>().Text;
 				if(isReceiveResult)
 				{
-					if(!EmailController.validateEmailSyntax(name))
+					if(!EmailController.validateEmailSyntax(email))
 					{
 						result = "Email address is invalid.";
 					}
@@ -83,7 +83,7 @@ public class ExampleUserManager : MonoBehaviour {
 					else
 					{
 						processAction();
-						UserManager.login(name, pass, new UnityCallBack());
+						UserManager.login(email, pass, new UnityCallBack());
 					}
 				}
 				else
